@@ -4,8 +4,6 @@ using AbFlexTrans;
 using AbSettingsKeeper;
 using AbBugReporter;
 using AbCommons.Enums;
-using DevExpress.Skins;
-using DevExpress.LookAndFeel;
 using System.Threading;
 using Controller;
 
