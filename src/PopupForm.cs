@@ -348,7 +348,11 @@ namespace CheckDriveBackgroundGuard {
 					}
 				}
 
-				shown = null;
+				// The recheck after "Ignore this error" may have opened the next popup, which stays tracked.
+				if (shown == sender)
+				{
+					shown = null;
+				}
 			}
 			catch (Exception)
 			{ }
@@ -541,6 +545,7 @@ namespace CheckDriveBackgroundGuard {
 		{
 			SettingKeeper = new SettingsKeeper(AbSettingsKeeper.Managers.ManagerType.Db, "DriveCheck", true);
 			SettingKeeper.SetEntry("BackgroundWorkerRefreshRate", Convert.ToInt32(comboBoxRefreshRate.Text));
+			StartTimer();
 
 			SendMessage("Settings");
 		}

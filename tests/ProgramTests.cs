@@ -59,7 +59,7 @@ namespace CheckDriveBackgroundGuard.Tests
             {
                 s.Run(Bin);
                 s.Do(f => { Item(f, "toolStripMainApplication").PerformClick(); return null; });
-                Assert.True(Wait(() => s.Db.GetEntry("LastStartDate") != null));
+                Assert.True(Wait(() => File.ReadAllText(s.File("SettingsDb.xml")).Contains("LastStartDate")));
                 Assert.True(Wait(() => s.Do(Tray) == Green));
 
                 string folder = Path.Combine(s.Root, "bin");
@@ -77,6 +77,48 @@ namespace CheckDriveBackgroundGuard.Tests
                     return text;
                 });
                 Assert.StartsWith("Path: " + Path.Combine(folder, "CheckDrive.exe"), box);
+            }
+        }
+
+        [Fact]
+        public void TheWarningsLinksCloseItSwitchItOffOrStartCheckDrive()
+        {
+            using (Sandbox s = new Sandbox())
+            {
+                s.Run(Bin);
+                Assert.Equal("CheckDrive has never been run. True", s.Do(f =>
+                {
+                    Item(f, "showStatusToolStripMenuItem").PerformClick();
+                    string text = Get<Control>(Shown(f), "labelControlWarning").Text;
+                    Click(Shown(f), "linkLabelClose");
+                    return text + " " + (Shown(f) == null);
+                }));
+                s.Do(f => { Item(f, "showStatusToolStripMenuItem").PerformClick(); Click(Shown(f), "linkLabelNoRemember"); return null; });
+                Assert.False(s.Db.GetValue("WarningsCheckDrive", true));
+
+                s.Do(f => { Item(f, "showStatusToolStripMenuItem").PerformClick(); Click(Shown(f), "linkLabelStartCheckDrive"); return null; });
+                Assert.True(Wait(() => s.Do(Tray) == Green));
+            }
+        }
+
+        [Fact]
+        public void TheErrorsStartLinkStartsCheckDriveAndTakesTheReadingWithoutPopup()
+        {
+            using (Sandbox s = new Sandbox())
+            {
+                s.Readings(Drive("D1", A(5, 100), 3));
+                s.Run(Bin);
+                Assert.True(Wait(() => File.Exists(s.File("Smart.xml"))));
+                s.Readings(Drive("D1", A(5, 90), 3));
+                Assert.Equal("Error True", s.Do(f =>
+                {
+                    Item(f, "showStatusToolStripMenuItem").PerformClick();
+                    string popup = Shown(f).GetType().Name;
+                    Click(Shown(f), "linkLabelStartCheckDrive");
+                    return popup + " " + (Shown(f) == null);
+                }));
+                Assert.Contains("<Value>90</Value>", File.ReadAllText(s.File("Smart.xml")));
+                Assert.True(Wait(() => s.Do(Tray) == Green));
             }
         }
 

@@ -179,6 +179,10 @@ namespace CheckDriveBackgroundGuard.Tests
 
         public void Dispose()
         {
+            foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+            {
+                form.Dispose();
+            }
             if (program != null)
             {
                 if (!Ended(0))
