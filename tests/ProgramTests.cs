@@ -23,9 +23,9 @@ namespace CheckDriveBackgroundGuard.Tests
                 s.Readings(Drive("D1", A(5, 100), 3, 3), Drive("D2", A(5, 100), 3), Drive("USB", A(5, 100), 2));
                 s.Run(Bin);
 
+                Assert.True(s.Got("Started"));
                 Assert.Equal("1", s.Xml.GetEntry("languageFixed").Value);
                 Assert.Equal("", s.Xml.GetEntry("abcore.abflextrans.culture").Value);
-                Assert.True(Wait(() => File.Exists(s.File("Smart.xml"))));
                 using (FileStream file = File.OpenRead(s.File("Smart.xml")))
                 {
                     DriveContainer baseline = (DriveContainer)new XmlSerializer(typeof(DriveContainer)).Deserialize(file);
@@ -59,7 +59,7 @@ namespace CheckDriveBackgroundGuard.Tests
             {
                 s.Run(Bin);
                 s.Do(f => { Item(f, "toolStripMainApplication").PerformClick(); return null; });
-                Assert.True(Wait(() => File.ReadAllText(s.File("SettingsDb.xml")).Contains("LastStartDate")));
+                Assert.True(Wait(() => File.Exists(s.File("SettingsDb.xml")) && File.ReadAllText(s.File("SettingsDb.xml")).Contains("LastStartDate")));
                 Assert.True(Wait(() => s.Do(Tray) == Green));
 
                 string folder = Path.Combine(s.Root, "bin");
@@ -108,7 +108,6 @@ namespace CheckDriveBackgroundGuard.Tests
             {
                 s.Readings(Drive("D1", A(5, 100), 3));
                 s.Run(Bin);
-                Assert.True(Wait(() => File.Exists(s.File("Smart.xml"))));
                 s.Readings(Drive("D1", A(5, 90), 3));
                 Assert.Equal("Error True", s.Do(f =>
                 {
@@ -123,7 +122,7 @@ namespace CheckDriveBackgroundGuard.Tests
         }
 
         [Fact]
-        public void ExitRemovesTheTrayIconAndSaysStopped()
+        public void ExitEndsTheGuardAndSaysStopped()
         {
             using (Sandbox s = new Sandbox())
             {

@@ -144,7 +144,7 @@ namespace CheckDriveBackgroundGuard.Tests
 
         /// <summary>
         /// Runs CheckDriveBackgroundGuard.exe from the folder given as its program would run, in an
-        /// AppDomain of its own, and waits until its tray form is up (or Main has returned).
+        /// AppDomain of its own, and waits until its tray form has checked once (or Main has returned).
         /// </summary>
         public void Run(string folder, params string[] args)
         {
@@ -153,21 +153,22 @@ namespace CheckDriveBackgroundGuard.Tests
             domain = AppDomain.CreateDomain("guard", null, new AppDomainSetup { ApplicationBase = folder });
             program = new Thread(() => domain.ExecuteAssembly(Path.Combine(folder, "CheckDriveBackgroundGuard.exe"), args));
             program.Start();
-            Assert.True(Wait(() => Ended(0) || Has("Started")));
+            // Form1_Load's check has run when the tray icon shows a state.
+            Assert.True(Wait(() => Ended(0) || new[] { Red, Yellow, Green }.Contains(Do(Tray))));
         }
 
         /// <summary>
         /// Runs the action on the UI thread of the running guard, with its PopupForm, and returns
-        /// what the action returns as text.
+        /// what the action returns as text (null while the form is not there yet).
         /// </summary>
         public string Do(Func<PopupForm, object> action)
         {
             domain.SetData("action", action);
             domain.DoCallBack(() =>
             {
-                PopupForm form = Application.OpenForms.OfType<PopupForm>().First();
+                PopupForm form = Application.OpenForms.OfType<PopupForm>().FirstOrDefault();
                 Func<PopupForm, object> act = (Func<PopupForm, object>)AppDomain.CurrentDomain.GetData("action");
-                AppDomain.CurrentDomain.SetData("result", Convert.ToString(form.Invoke(new Func<object>(() => act(form)))));
+                AppDomain.CurrentDomain.SetData("result", form == null ? null : Convert.ToString(form.Invoke(new Func<object>(() => act(form)))));
             });
             return (string)domain.GetData("result");
         }
