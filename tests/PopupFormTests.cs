@@ -176,17 +176,18 @@ namespace CheckDriveBackgroundGuard.Tests
             }
         }
 
+        static SmartAttribute S(int id, int value, long raw = 0, int threshold = 10)
+        {
+            return new SmartAttribute { Id = (byte)id, Value = value, RawValue1 = raw, Threshold = threshold };
+        }
+
         /// <summary>
         /// checkSmartDrive of a drive whose attribute was old and is now n: "ok", or the name, the
         /// criticality and the id that it reports.
         /// </summary>
-        static string Compare(PopupForm form, string old, string n)
+        static string Compare(PopupForm form, SmartAttribute old, SmartAttribute n)
         {
-            Func<string, Drive> drive = a => new Drive { Name = "D", SmartAttributes = { new SmartAttribute
-            {
-                Id = byte.Parse(a.Split('\'')[1]), Value = int.Parse(a.Split('\'')[3]), Threshold = int.Parse(a.Split('\'')[5]), RawValue1 = long.Parse(a.Split('\'')[7])
-            } } };
-            object[] args = { drive(old), drive(n), "", false, (byte)0 };
+            object[] args = { new Drive { Name = "D", SmartAttributes = { old } }, new Drive { Name = "D", SmartAttributes = { n } }, "", false, (byte)0 };
             return (bool)Call(form, "checkSmartDrive", args) ? "ok" : args[2] + " " + args[3] + " " + args[4];
         }
 
@@ -199,9 +200,9 @@ namespace CheckDriveBackgroundGuard.Tests
                 foreach (var attribute in new[] { Tuple.Create(5, "ReallocatedSectorCount"), Tuple.Create(198, "ReportedUncorrectableErrors"), Tuple.Create(197, "CurrentPendingSectorCount") })
                 {
                     int id = attribute.Item1;
-                    Assert.Equal("ok", Compare(form, A(id, 100, 2), A(id, 100, 2)));
-                    Assert.Equal(attribute.Item2 + " True " + id, Compare(form, A(id, 100), A(id, 99)));
-                    Assert.Equal(attribute.Item2 + " False " + id, Compare(form, A(id, 100), A(id, 100, 1)));
+                    Assert.Equal("ok", Compare(form, S(id, 100, 2), S(id, 100, 2)));
+                    Assert.Equal(attribute.Item2 + " True " + id, Compare(form, S(id, 100), S(id, 99)));
+                    Assert.Equal(attribute.Item2 + " False " + id, Compare(form, S(id, 100), S(id, 100, 1)));
                 }
             }
         }
@@ -212,9 +213,9 @@ namespace CheckDriveBackgroundGuard.Tests
             using (Sandbox s = new Sandbox())
             {
                 PopupForm form = s.Form();
-                Assert.Equal("ok", Compare(form, A(1, 100, 0, 50), A(1, 100, 9, 50)));
-                Assert.Equal("ReadErrorRate False 1", Compare(form, A(1, 100, 0, 50), A(1, 60, 0, 50)));
-                Assert.Equal("ReadErrorRate True 1", Compare(form, A(1, 100, 0, 50), A(1, 40, 0, 50)));
+                Assert.Equal("ok", Compare(form, S(1, 100, 0, 50), S(1, 100, 9, 50)));
+                Assert.Equal("ReadErrorRate False 1", Compare(form, S(1, 100, 0, 50), S(1, 60, 0, 50)));
+                Assert.Equal("ReadErrorRate True 1", Compare(form, S(1, 100, 0, 50), S(1, 40, 0, 50)));
             }
         }
 
@@ -229,12 +230,12 @@ namespace CheckDriveBackgroundGuard.Tests
                 DateTime handled = DateTime.Now.AddHours(-23);
                 errors.GetError("D", "1").LastError = handled;
 
-                Assert.Equal("ok", Compare(form, A(1, 100, 0, 50), A(1, 60, 0, 50)));
+                Assert.Equal("ok", Compare(form, S(1, 100, 0, 50), S(1, 60, 0, 50)));
                 Assert.Equal(handled, errors.GetError("D", "1").LastError);
                 Assert.Equal(1, errors.GetError("D", "1").Count);
 
                 errors.GetError("D", "1").LastError = DateTime.Now.AddHours(-25);
-                Assert.Equal("ReadErrorRate False 1", Compare(form, A(1, 100, 0, 50), A(1, 60, 0, 50)));
+                Assert.Equal("ReadErrorRate False 1", Compare(form, S(1, 100, 0, 50), S(1, 60, 0, 50)));
             }
         }
 
