@@ -29,9 +29,9 @@ namespace CheckDriveBackgroundGuard
         /// </summary>
         private void NoProblems_Shown(object sender, EventArgs e)
         {
-            int width = Screen.GetWorkingArea(this).Width;
-            int height = Screen.GetWorkingArea(this).Height;
-            this.Location = new Point(width - this.Width, height - this.Height);
+            int right = Screen.GetWorkingArea(this).Right;
+            int bottom = Screen.GetWorkingArea(this).Bottom;
+            this.Location = new Point(right - this.Width, bottom - this.Height);
             Opacity = 100;
         }
 

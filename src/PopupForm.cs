@@ -113,8 +113,8 @@ namespace CheckDriveBackgroundGuard {
 			try
 			{
 				Rectangle workingArea = Screen.GetWorkingArea(this);
-				int w = workingArea.Width;
-				int h = Screen.GetWorkingArea(this).Height;
+				int w = workingArea.Right;
+				int h = Screen.GetWorkingArea(this).Bottom;
 
 				// This anchors the form to the bottom-right corner of the working area, for
 				// example 1920x1040 with a 353x330 form gives (1567, 710).
@@ -814,7 +814,7 @@ namespace CheckDriveBackgroundGuard {
 							{
 								DateTime now = DateTime.Now;
 								// Check if error has already been handled.
-								DriveError error = errors.GetError(n.ToString(), "1");
+								DriveError error = errors != null ? errors.GetError(n.ToString(), "1") : null;
 								if (error != null)
 								{
 									if (error.LastError != null && error.Handled == true)
