@@ -33,7 +33,7 @@ namespace CheckDriveBackgroundGuard
             this.pictureBox1 = new System.Windows.Forms.PictureBox();
             this.labelControlName = new DevExpress.XtraEditors.LabelControl();
             this.labelControlTitle = new DevExpress.XtraEditors.LabelControl();
-            this.labelControlRecommedation = new DevExpress.XtraEditors.LabelControl();
+            this.labelControlRecommendation = new DevExpress.XtraEditors.LabelControl();
             this.labelControlDescription = new DevExpress.XtraEditors.LabelControl();
             this.labelControlWarning = new DevExpress.XtraEditors.LabelControl();
             this.linkLabelStartCheckDrive = new System.Windows.Forms.LinkLabel();
@@ -104,17 +104,17 @@ namespace CheckDriveBackgroundGuard
             this.labelControlTitle.TabIndex = 5;
             this.labelControlTitle.Text = "Reminder - Drive check";
             // 
-            // labelControlRecommedation
+            // labelControlRecommendation
             // 
-            this.labelControlRecommedation.Appearance.Font = new System.Drawing.Font("Tahoma", 10F);
-            this.labelControlRecommedation.AutoSizeMode = DevExpress.XtraEditors.LabelAutoSizeMode.None;
-            this.labelControlRecommedation.Dock = System.Windows.Forms.DockStyle.Top;
-            this.labelControlRecommedation.Location = new System.Drawing.Point(0, 40);
-            this.labelControlRecommedation.Name = "labelControlRecommedation";
-            this.labelControlRecommedation.Padding = new System.Windows.Forms.Padding(2);
-            this.labelControlRecommedation.Size = new System.Drawing.Size(263, 20);
-            this.labelControlRecommedation.TabIndex = 7;
-            this.labelControlRecommedation.Text = "Currently no errors have occurred.";
+            this.labelControlRecommendation.Appearance.Font = new System.Drawing.Font("Tahoma", 10F);
+            this.labelControlRecommendation.AutoSizeMode = DevExpress.XtraEditors.LabelAutoSizeMode.None;
+            this.labelControlRecommendation.Dock = System.Windows.Forms.DockStyle.Top;
+            this.labelControlRecommendation.Location = new System.Drawing.Point(0, 40);
+            this.labelControlRecommendation.Name = "labelControlRecommendation";
+            this.labelControlRecommendation.Padding = new System.Windows.Forms.Padding(2);
+            this.labelControlRecommendation.Size = new System.Drawing.Size(263, 20);
+            this.labelControlRecommendation.TabIndex = 7;
+            this.labelControlRecommendation.Text = "Currently no errors have occurred.";
             // 
             // labelControlDescription
             // 
@@ -184,7 +184,7 @@ namespace CheckDriveBackgroundGuard
             // 
             // panel1
             // 
-            this.panel1.Controls.Add(this.labelControlRecommedation);
+            this.panel1.Controls.Add(this.labelControlRecommendation);
             this.panel1.Controls.Add(this.labelControlDescription);
             this.panel1.Controls.Add(this.labelControlWarning);
             this.panel1.Location = new System.Drawing.Point(8, 78);
@@ -231,7 +231,7 @@ namespace CheckDriveBackgroundGuard
         private System.Windows.Forms.PictureBox pictureBox3;
         private System.Windows.Forms.PictureBox pictureBox2;
         private System.Windows.Forms.PictureBox pictureBox1;
-        private DevExpress.XtraEditors.LabelControl labelControlRecommedation;
+        private DevExpress.XtraEditors.LabelControl labelControlRecommendation;
         private DevExpress.XtraEditors.LabelControl labelControlTitle;
         private DevExpress.XtraEditors.LabelControl labelControlName;
         private DevExpress.XtraEditors.LabelControl labelControlDescription;

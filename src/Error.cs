@@ -55,7 +55,7 @@ namespace CheckDriveBackgroundGuard
             {
                 labelControlName.Text = "CheckDrive";
                 labelControlTitle.Text = lang.GetEntry("DriveCheck.Guard.ErrorHeader");
-                labelControlRecommedation.Text = lang.GetEntry("DriveCheck.Guard.ErrorRecommendation");
+                labelControlRecommendation.Text = lang.GetEntry("DriveCheck.Guard.ErrorRecommendation");
                 linkLabelStartCheckDrive.Text = lang.GetEntry("DriveCheck.Guard.StartCheckDrive");
                 linkLabelClose.Text = lang.GetEntry("DriveCheck.Guard.CloseThisWindow");
                 labelControlDriveLabel.Text = lang.GetEntry("DriveCheck.Guard.Drive");
@@ -111,7 +111,7 @@ namespace CheckDriveBackgroundGuard
             // Runs even without a language.
             if (valueId == 1 && !critical)
             {
-                labelControlRecommedation.Visible = false;
+                labelControlRecommendation.Visible = false;
             }
         }
 

@@ -296,9 +296,9 @@ namespace CheckDriveBackgroundGuard.Tests
                 named.Show();
                 unnamed.Show();
                 english.Show();
-                Assert.True(control(named, "labelControlDriveName").Visible && control(named, "labelControlRecommedation").Visible);
+                Assert.True(control(named, "labelControlDriveName").Visible && control(named, "labelControlRecommendation").Visible);
                 Assert.Equal("D1", control(named, "labelControlDriveName").Text);
-                Assert.False(control(unnamed, "labelControlDriveLabel").Visible || control(unnamed, "labelControlRecommedation").Visible);
+                Assert.False(control(unnamed, "labelControlDriveLabel").Visible || control(unnamed, "labelControlRecommendation").Visible);
                 Assert.Equal("Currently no errors have occurred.", control(english, "labelControlDescription").Text);
                 Assert.True(control(english, "labelControlDriveLabel").Visible);
             }

@@ -153,7 +153,7 @@ namespace CheckDriveBackgroundGuard.Tests
             domain = AppDomain.CreateDomain("guard", null, new AppDomainSetup { ApplicationBase = folder });
             program = new Thread(() => domain.ExecuteAssembly(Path.Combine(folder, "CheckDriveBackgroundGuard.exe"), args));
             program.Start();
-            // Form1_Load's check has run when the tray icon shows a state.
+            // PopupForm_Load's check has run when the tray icon shows a state.
             Assert.True(Wait(() => Ended(0) || new[] { Red, Yellow, Green }.Contains(Do(Tray))));
         }
 
