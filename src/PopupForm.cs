@@ -114,7 +114,7 @@ namespace CheckDriveBackgroundGuard {
 			{
 				Rectangle workingArea = Screen.GetWorkingArea(this);
 				int w = workingArea.Right;
-				int h = Screen.GetWorkingArea(this).Bottom;
+				int h = workingArea.Bottom;
 
 				// This anchors the form to the bottom-right corner of the working area, for
 				// example 1920x1040 with a 353x330 form gives (1567, 710).
@@ -236,7 +236,7 @@ namespace CheckDriveBackgroundGuard {
 			}
 		}
 
-		private void Form1_Load(object sender, EventArgs e)
+		private void PopupForm_Load(object sender, EventArgs e)
 		{
 			// Order on load: announce the start, set the texts, load the settings (which restarts
 			// the timer), then run a silent check so the tray icon shows the current state.
@@ -330,7 +330,7 @@ namespace CheckDriveBackgroundGuard {
 
 				if (shown is Error)
 				{
-					Error err = (shown as Error);
+					Error err = shown as Error;
 					// Starting CheckDrive accepts the current reading without a popup. Otherwise,
 					// confirming the dialog accepts it and shows the result of the recheck.
 					if (err.StartCheckDrive)
@@ -639,9 +639,9 @@ namespace CheckDriveBackgroundGuard {
 								// attributes are never stored.
 								if (ld.DriveType == 3 && ld.Drive != null && ld.Drive.SmartAttributes != null && ld.Drive.SmartAttributes.Count > 0)
 								{
-									bool containsDrive = !serializedDriveData.Drives.Contains(ld.Drive);
+									bool isNewDrive = !serializedDriveData.Drives.Contains(ld.Drive);
 
-									if (containsDrive)
+									if (isNewDrive)
 									{
 										serializedDriveData.Drives.Add(ld.Drive);
 									}
@@ -1234,7 +1234,7 @@ namespace CheckDriveBackgroundGuard {
 			this.TopMost = true;
 			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.PopupForm_FormClosing);
 			this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.PopupForm_FormClosed);
-			this.Load += new System.EventHandler(this.Form1_Load);
+			this.Load += new System.EventHandler(this.PopupForm_Load);
 			this.contextMenuStrip1.ResumeLayout(false);
 			((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).EndInit();
 			this.pictureBox1.ResumeLayout(false);

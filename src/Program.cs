@@ -64,7 +64,7 @@ namespace CheckDriveBackgroundGuard
 
                 try
                 {
-                    autostartManager = new AutostartManager("CheckDriveBackgroundGuard", Application.ExecutablePath.ToString());
+                    autostartManager = new AutostartManager("CheckDriveBackgroundGuard", Application.ExecutablePath);
 
                     if (args != null && args.Length > 0)
                     {
